@@ -33,7 +33,7 @@ public class Bobbing : MonoBehaviour
             spd -= 0.02f;
         }
 
-        if (spd >= 0.5f)
+        if (spd >= 0.2f)
         {
             flip = true;
         }
