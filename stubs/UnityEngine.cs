@@ -32,12 +32,11 @@ namespace UnityEngine
     public struct Color
     {
         public float r, g, b, a;
-        public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
     }
 
     public static class Random
     {
-        static readonly System.Random rng = new System.Random();
+        static readonly System.Random rng = new();
         public static float Range(float minInclusive, float maxInclusive) => minInclusive + (float)rng.NextDouble() * (maxInclusive - minInclusive);
         public static Vector3 insideUnitSphere
         {
@@ -63,22 +62,22 @@ namespace UnityEngine
     // The host sets the frame's input; buttons count as pressed for that frame only.
     public static class Input
     {
-        public static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-        public static readonly HashSet<string> buttons = new HashSet<string>();
+        public static readonly Dictionary<string, float> axes = new();
+        public static readonly HashSet<string> buttons = new();
         public static float GetAxis(string axisName) => axes.GetValueOrDefault(axisName);
         public static bool GetButtonDown(string buttonName) => buttons.Contains(buttonName);
     }
 
     public static class PlayerPrefs
     {
-        static readonly Dictionary<string, int> ints = new Dictionary<string, int>();
+        static readonly Dictionary<string, int> ints = new();
         public static int GetInt(string key, int defaultValue = 0) => ints.GetValueOrDefault(key, defaultValue);
         public static void SetInt(string key, int value) => ints[key] = value;
     }
 
     public struct LayerMask
     {
-        static readonly List<string> names = new List<string> { "Default" };
+        static readonly List<string> names = new() { "Default" };
         public static int NameToLayer(string layerName)
         {
             if (!names.Contains(layerName)) names.Add(layerName);
@@ -140,7 +139,7 @@ namespace UnityEngine
     public class GameObject : Object
     {
         public int layer;
-        internal readonly List<Component> components = new List<Component>();
+        internal readonly List<Component> components = new();
         public Transform transform => (Transform)components[0];
 
         public GameObject(string name)
@@ -174,7 +173,7 @@ namespace UnityEngine
     {
         public Vector3 localPosition;
         Transform parentTransform;
-        internal List<Transform> children = new List<Transform>();
+        internal List<Transform> children = new();
 
         public Vector3 position
         {
@@ -218,7 +217,7 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public RuntimeAnimatorController runtimeAnimatorController;
-        internal Dictionary<string, object> parameters = new Dictionary<string, object>();
+        internal Dictionary<string, object> parameters = new();
         public void SetInteger(string name, int value) => parameters[name] = value;
         public void SetBool(string name, bool value) => parameters[name] = value;
         public void SetTrigger(string name) => parameters[name] = true;
@@ -236,7 +235,7 @@ namespace UnityEngine
     public class SpriteRenderer : Component
     {
         public bool flipX;
-        public Color color = new Color(1, 1, 1, 1);
+        public Color color = new Color { r = 1, g = 1, b = 1, a = 1 };
     }
 
     public class AudioSource : Behaviour
@@ -267,9 +266,9 @@ namespace UnityEngine
     // The stand-in's frame step for a host: live objects, their behaviours' messages, Invoke timers and delayed Destroy.
     public static class Engine
     {
-        public static readonly List<GameObject> live = new List<GameObject>();
+        public static readonly List<GameObject> live = new();
         public static Action<string> loadScene;
-        internal static readonly List<(float due, GameObject owner, Action act)> timers = new List<(float, GameObject, Action)>();
+        internal static readonly List<(float due, GameObject owner, Action act)> timers = new();
         static float now;
 
         internal static void After(float delay, GameObject owner, Action act) => timers.Add((now + delay, owner, act));
@@ -351,18 +350,16 @@ namespace UnityEditor
         public UnityEngine.Object target;
 
         // The field edits the host made in the inspector, by field name; DrawDefaultInspector applies them to target.
-        public readonly Dictionary<string, string> edits = new Dictionary<string, string>();
+        public readonly Dictionary<string, string> edits = new();
 
-        public bool DrawDefaultInspector()
+        public void DrawDefaultInspector()
         {
             foreach (var (field, value) in edits)
             {
                 var f = target.GetType().GetField(field);
                 f.SetValue(target, Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
             }
-            var changed = edits.Count > 0;
             edits.Clear();
-            return changed;
         }
 
         public virtual void OnInspectorGUI() => DrawDefaultInspector();
