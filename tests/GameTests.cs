@@ -1,4 +1,4 @@
-// One test a job, through the example's scenes, then the rules the jobs rest on.
+// Plays the game through the example's scenes: what each part does, then the rules it rests on.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -7,7 +7,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class GameTests
 {
     static void Load(string scene)
     {
